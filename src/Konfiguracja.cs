@@ -918,7 +918,7 @@ namespace KatalogElektronika
                         // exports run only when a new copy is made.
                         if (!(File.Exists(katalogDomowy + "\\KatalogElektronika\\kopiaBaz\\kebaza_" + aktualnaDataPelna() + ".sdf")))
                         {
-                            File.Copy(aktualnaKopia, katalogDomowy + "\\KatalogElektronika\\kopiaBaz\\keBaza_" + aktualnaDataPelna() + ".sdf");
+                            File.Copy(aktualnaKopia, katalogDomowy + "\\KatalogElektronika\\kopiaBaz\\kebaza_" + aktualnaDataPelna() + ".sdf");
 
                             // The backup path ends with a backslash, as the export methods
                             // require.
@@ -993,8 +993,7 @@ namespace KatalogElektronika
                 xmlWrite.WriteEndElement();
 
                 xmlWrite.WriteStartElement("PAMIETAJSTAN");
-                // This is always saved as "False", whatever pamietajWyszukiwarka holds.
-                xmlWrite.WriteElementString("PamietajWyszukiwarka", "False");
+                xmlWrite.WriteElementString("PamietajWyszukiwarka", pamietajWyszukiwarka);
                 xmlWrite.WriteElementString("PamietajOkno", pamietajOkno);
                 xmlWrite.WriteEndElement();
 

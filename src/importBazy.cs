@@ -137,6 +137,7 @@ namespace KatalogElektronika
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
+            konf.wczytajKonfiguracje();
             openFileDialog2.InitialDirectory = konf.katalogDOMOWY + "\\KatalogElektronika\\EksportBaz\\";
             openFileDialog2.Filter = "import bazy (*.xml)|*.xml";
             openFileDialog2.FilterIndex = 2;

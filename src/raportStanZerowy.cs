@@ -124,7 +124,7 @@ namespace KatalogElektronika
 
                 DataGridViewTextBoxColumn element = new DataGridViewTextBoxColumn();
                 element.DataPropertyName = "Element";
-                typ.Name = "Typ";
+                element.Name = "Element";
                 element.HeaderText = "Element";
 
                 DataGridViewTextBoxColumn obudowa = new DataGridViewTextBoxColumn();
