@@ -185,6 +185,9 @@ namespace KatalogElektronika
         
         private void raportStanZerowy_SizeChanged(object sender, EventArgs e)
         {
+            // Auto-scaling resizes the window in InitializeComponent, before Load has added the
+            // columns that a saved layout names.
+            if (dataGridView1.ColumnCount == 0) return;
 
             // Only Maximized and Normal reload a layout. Minimizing leaves the grid untouched.
             if (this.WindowState.ToString() == "Maximized")
