@@ -52,10 +52,10 @@ namespace KatalogElektronika.Tests
         }
 
         /// <summary>
-        /// Answers the next modal window (a dialog or a message box): fills it, then clicks the
-        /// button with the given text, as a user would.
+        /// Answers the next modal window (a dialog or a message box): fills it, then, unless that
+        /// closed it, clicks the button with the given text, as a user would.
         /// </summary>
-        protected static void Odpowiedz(string przycisk, Action<Form> wypelnij = null)
+        protected static Timer Odpowiedz(string przycisk, Action<Form> wypelnij = null)
         {
             Timer t = new Timer();
             t.Interval = 100;
@@ -65,9 +65,10 @@ namespace KatalogElektronika.Tests
                 if (okno == null) return;
                 t.Dispose();
                 if (wypelnij != null) wypelnij(okno);
-                Kontrolka<Button>(okno, przycisk).PerformClick();
+                if (okno.DialogResult == DialogResult.None) Kontrolka<Button>(okno, przycisk).PerformClick();
             };
             t.Start();
+            return t;
         }
 
         protected static T Kontrolka<T>(Control c, string tekst) where T : Control
