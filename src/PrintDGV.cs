@@ -20,7 +20,6 @@ namespace KatalogElektronika
         public static void Print_DataGridView(DataGridView dg)
         {
             PrintDocument dokument = new PrintDocument();
-            dokument.DocumentName = dg.FindForm() != null ? dg.FindForm().Text : dg.Name;
             PrintDialog dialog = new PrintDialog();
             dialog.Document = dokument;
             dialog.UseEXDialog = true;
