@@ -25,18 +25,16 @@ namespace KatalogElektronika.Tests
             return wynik;
         }
 
-        raportStanZerowy Raport(int elementy)
+        raportStanZerowy RaportZElementami(int elementy)
         {
             for (int i = 0; i < elementy; i++) Dodaj("elementy", "nazwa, kategoria_nazwa, typ_nazwa, obudowa, wartosc, ilosc, status", "Element" + i.ToString("00"), "Rezystory", "SMD", "0805", i + "k", 0, 1);
-            raportStanZerowy raport = new raportStanZerowy(new Form1());
-            raport.Show();
-            return raport;
+            return Raport();
         }
 
         [Fact]
         public void DrukujWypisujeNaglowkiIWszystkieWierszeNaDwochStronach()
         {
-            raportStanZerowy raport = Raport(70);
+            raportStanZerowy raport = RaportZElementami(70);
             string[] przed = Pdfy();
             Odpowiedz("OK");
             Menu(raport, "Opcje", "Drukuj").PerformClick();
@@ -59,7 +57,7 @@ namespace KatalogElektronika.Tests
         [Fact]
         public void AnulujNieDrukuje()
         {
-            raportStanZerowy raport = Raport(1);
+            raportStanZerowy raport = RaportZElementami(1);
             string[] przed = Pdfy();
             Odpowiedz("Cancel");
             Menu(raport, "Opcje", "Drukuj").PerformClick();

@@ -64,13 +64,6 @@ namespace KatalogElektronika.Tests
             Assert.False(new importBazy("ElementyProjektow").Controls["dodaj"].Enabled);
         }
 
-        raportStanZerowy Raport()
-        {
-            raportStanZerowy raport = new raportStanZerowy(new Form1());
-            raport.Show();
-            return raport;
-        }
-
         [Fact]
         public void RaportTylkoElementyBezStanuWKolejnosci()
         {

@@ -81,6 +81,16 @@ namespace KatalogElektronika.Tests
             return null;
         }
 
+        /// <summary>
+        /// Opens the zero-stock report as the main window's menu does.
+        /// </summary>
+        protected static raportStanZerowy Raport()
+        {
+            raportStanZerowy raport = new raportStanZerowy(new Form1());
+            raport.Show();
+            return raport;
+        }
+
         protected static ToolStripMenuItem Menu(Form f, params string[] sciezka)
         {
             ToolStripItemCollection pozycje = f.MainMenuStrip.Items;
