@@ -746,6 +746,7 @@ namespace KatalogElektronika
             {
                 MessageBox.Show("W celu wykonania eksportu Bazy danych ustaw domyślny katalog aplikacji!");
             }
+            conn.Close();
         }
 
         /// <summary>
@@ -820,6 +821,7 @@ namespace KatalogElektronika
             {
                 MessageBox.Show("W celu wykonania eksportu Bazy danych ustaw domyślny katalog aplikacji!");
             }
+            conn.Close();
         }
 
         /// <summary>
@@ -896,6 +898,7 @@ namespace KatalogElektronika
             {
                 MessageBox.Show("W celu wykonania eksportu Bazy danych ustaw domyślny katalog aplikacji!");
             }
+            conn.Close();
         }
 
         /// <summary>
@@ -1217,7 +1220,8 @@ namespace KatalogElektronika
                             dgIndex = Convert.ToInt32(doc.GetElementsByTagName("Index").Item(i).InnerText);
                             szerokosc = Convert.ToInt32(doc.GetElementsByTagName("Szerokosc").Item(i).InnerText);
                             // Columns are looked up by saved name. A saved name that no longer
-                            // exists in the grid throws outside the XmlException handler.
+                            // exists in the grid is skipped.
+                            if (!dg.Columns.Contains(czasZmiana)) continue;
                             dg.Columns[czasZmiana].DisplayIndex = dgIndex;
                             dg.Columns[czasZmiana].Width = szerokosc;
                             // Restored columns are never narrower than 40 pixels.
@@ -1401,9 +1405,9 @@ namespace KatalogElektronika
         public string aktualnaDataPelna()
         {
             string czas = null;
-            // The date part follows the current culture's short date format. Hour, minute and
-            // second are not padded, so 14:01:23 gives "14_1_23".
-            czas = System.DateTime.Today.ToShortDateString() + "_" + DateTime.Now.Hour.ToString() + "_" + DateTime.Now.Minute.ToString() + "_" + DateTime.Now.Second.ToString();
+            // The date part is always dd.MM.yyyy, whatever the culture's short date format. Hour,
+            // minute and second are not padded, so 14:01:23 gives "14_1_23".
+            czas = System.DateTime.Today.ToString("dd.MM.yyyy") + "_" + DateTime.Now.Hour.ToString() + "_" + DateTime.Now.Minute.ToString() + "_" + DateTime.Now.Second.ToString();
             return czas;
         }
 
@@ -1449,9 +1453,10 @@ namespace KatalogElektronika
         /// <param name="ilosc">Zadana Ilośc Elementów w projekcie </param>
         public void dodajDoProjektu(int idp, int ide, int ilosc)
         {
+            SqlCeConnection conn = null;
             try
             {
-                SqlCeConnection conn = polaczBaza();
+                conn = polaczBaza();
                 SqlCeCommand selectCommandHardware = new SqlCeCommand("SELECT id,nazwa,kategoria_nazwa,typ_nazwa,wartosc,ilosc,obudowa,cena FROM elementy WHERE id = @ide", conn);
                 selectCommandHardware.Parameters.Add(new SqlCeParameter("@ide", ide));
 
@@ -1578,6 +1583,7 @@ namespace KatalogElektronika
             }
             catch (Exception ex)
             {
+                if (conn != null) conn.Close();
                 MessageBox.Show("Błąd w dodaniu elementu do projektu" + ex.ToString());
             }
         }
@@ -1630,7 +1636,7 @@ namespace KatalogElektronika
                 // This message appears before the tables are created, so it shows even if creation
                 // then fails.
                 MessageBox.Show("Aktualizacja bazy wykonana pomyślnie");
-                string tableSql = @"CREATE TABLE eagle (ide bigint not null, part nvarchar (100), value nvarchar (0), device nvarchar (50), package nvarchar (50), library nvarchar (50) )";
+                string tableSql = @"CREATE TABLE eagle (ide bigint not null, part nvarchar (100), value nvarchar (50), device nvarchar (50), package nvarchar (50), library nvarchar (50) )";
                 try
                 {
                     cmd0 = new SqlCeCommand(tableSql, conn);

@@ -110,8 +110,11 @@ namespace KatalogElektronika
                 {
                     this.Controls.Remove(btn[i, j]);
                     this.Controls.Remove(btnS[i, j]);
+                    btn[i, j].Dispose();
+                    btnS[i, j].Dispose();
                 }
                 this.Controls.Remove(etykieta[i]);
+                etykieta[i].Dispose();
             }
            Generuj(8);
             }
@@ -127,8 +130,11 @@ namespace KatalogElektronika
                 {
                     this.Controls.Remove(btn[i, j]);
                     this.Controls.Remove(btnS[i, j]);
+                    btn[i, j].Dispose();
+                    btnS[i, j].Dispose();
                 }
                 this.Controls.Remove(etykieta[i]);
+                etykieta[i].Dispose();
             }
             // Rebuilding clears any drawn pixels, because every new button starts with Tag "0".
             Generuj(7);

@@ -55,7 +55,7 @@ namespace KatalogElektronika
         private void checkBox3_CheckedChanged(object sender, EventArgs e)
         {
             // The four mode boxes act as one choice: checking one unchecks the rest. Unchecking a
-            // box does not clear typ, so typ keeps the last mode checked.
+            // box clears typ, and the box checked in its place sets typ after that.
             if (this.dodajObca.Checked == true)
             {
                 // Only this mode empties and enables the name box. Every other mode restores the
@@ -68,6 +68,7 @@ namespace KatalogElektronika
                 this.button1.Enabled = true;
                 typ = "dodajObca";
             }
+            else typ = null;
         }
 
 
@@ -83,11 +84,12 @@ namespace KatalogElektronika
                 this.dodaj.Checked = false;
                 this.dodajObca.Checked = false;
                 this.aktualizuj.Checked = false;
-                // The file button becomes usable only after a mode is chosen. This keeps typ set
-                // whenever a file can be picked.
+                // The file button becomes usable only after a mode is chosen. Unchecking every
+                // mode leaves typ null, and the import then writes nothing.
                 this.button1.Enabled = true;
                 typ = "wyczysc";
             }
+            else typ = null;
         }
 
 
@@ -106,6 +108,7 @@ namespace KatalogElektronika
                 this.button1.Enabled = true;
                 typ = "dodaj";
             }
+            else typ = null;
         }
 
 
@@ -124,6 +127,7 @@ namespace KatalogElektronika
                 this.button1.Enabled = true;
                 typ = "aktualizuj";
             }
+            else typ = null;
         }
 
 
@@ -143,7 +147,7 @@ namespace KatalogElektronika
             openFileDialog2.FilterIndex = 2;
             openFileDialog2.Multiselect = false;
             // FileName is reset before showing the dialog, so a cancelled dialog gives an empty
-            // SafeFileName and the check below does nothing.
+            // SafeFileName and clears the file chosen before.
             openFileDialog2.FileName = null;
             openFileDialog2.RestoreDirectory = true;
 
@@ -160,6 +164,11 @@ namespace KatalogElektronika
                 this.wybranyPlik.Enabled = true;
                 this.wybranyPlik.ReadOnly = true;
                 this.button2.Enabled = true;
+            }
+            else
+            {
+                this.wybranyPlik.Text = null;
+                this.button2.Enabled = false;
             }
 
 

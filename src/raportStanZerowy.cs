@@ -162,7 +162,7 @@ namespace KatalogElektronika
             }
             else
                 this.drukujToolStripMenuItem1.Enabled = false;
-
+            bazaDanych.Close();
         }
 
 

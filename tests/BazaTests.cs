@@ -121,13 +121,17 @@ namespace KatalogElektronika.Tests
         [Fact]
         public void AktualizujBazeBezTabeliEagleTworzyEagleIProjektPliki()
         {
+            // The columns and their declared types, as the shipped schema has them.
+            string sql = "SELECT m.name, p.name, p.type FROM sqlite_master m, pragma_table_info(m.name) p WHERE m.name IN ('eagle', 'projekt_pliki') ORDER BY m.name, p.cid";
+            List<string> schemat = Wiersze(sql);
             Wartosc("DROP TABLE eagle");
             Wartosc("DROP TABLE projekt_pliki");
             bool komunikat = false;
             Odpowiedz("OK", f => komunikat = true);
             konf.aktualizujBaze();
             Assert.True(komunikat);
-            Assert.Equal(new List<string> { "eagle|", "projekt_pliki|" }, Wiersze("SELECT name FROM sqlite_master WHERE name IN ('eagle', 'projekt_pliki') ORDER BY name"));
+            Assert.Equal(9, schemat.Count);
+            Assert.Equal(schemat, Wiersze(sql));
         }
 
         [Fact]

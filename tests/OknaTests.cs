@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -46,20 +47,40 @@ namespace KatalogElektronika.Tests
             Assert.False(aktualizuj.Checked);
 
             string katalogDialogu = null;
-            Odpowiedz("Open", f =>
+            Action<Form> wybierz = f =>
             {
                 katalogDialogu = f.Controls.Cast<Control>().Single(c => c.GetType().Name == "DirComboBox").Text;
                 if (katalogDialogu == "EksportBaz") f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.GetFileName(plik);
-                else Kontrolka<Button>(f, "Cancel").PerformClick();
-            });
+                Kontrolka<Button>(f, katalogDialogu == "EksportBaz" ? "Open" : "Cancel").PerformClick();
+            };
+            Odpowiedz("Open", wybierz);
             ((Button)okno.Controls["button1"]).PerformClick();
             Assert.Equal("EksportBaz", katalogDialogu);
             Assert.Equal(Path.GetFileName(plik), okno.Controls["wybranyPlik"].Text);
+
+            // Cancelling a second choice drops the first one.
+            Odpowiedz("Cancel", f => Kontrolka<Button>(f, "Cancel").PerformClick());
+            ((Button)okno.Controls["button1"]).PerformClick();
+            Assert.Equal("", okno.Controls["wybranyPlik"].Text);
+            Assert.False(okno.Controls["button2"].Enabled);
+            Odpowiedz("Open", wybierz);
+            ((Button)okno.Controls["button1"]).PerformClick();
 
             Odpowiedz("Yes");
             ((Button)okno.Controls["button2"]).PerformClick();
             Assert.Equal(2, Wartosc("SELECT count(*) FROM projekt"));
             Assert.True(okno.IsDisposed);
+
+            // A mode checked and unchecked again leaves none, and the import writes nothing.
+            okno = new importBazy("Projekty");
+            okno.Show();
+            ((CheckBox)okno.Controls["wyczysc"]).Checked = true;
+            ((CheckBox)okno.Controls["wyczysc"]).Checked = false;
+            Odpowiedz("Open", wybierz);
+            ((Button)okno.Controls["button1"]).PerformClick();
+            Odpowiedz("Yes");
+            ((Button)okno.Controls["button2"]).PerformClick();
+            Assert.Equal(2, Wartosc("SELECT count(*) FROM projekt"));
 
             Assert.False(new importBazy("ElementyProjektow").Controls["dodaj"].Enabled);
         }
@@ -92,6 +113,13 @@ namespace KatalogElektronika.Tests
             ((DataGridView)raport.Controls["dataGridView1"]).Columns["Element"].Width = 300;
             raport.Close();
 
+            raport = Raport();
+            Assert.Equal(300, ((DataGridView)raport.Controls["dataGridView1"]).Columns["Element"].Width);
+            raport.Close();
+
+            // A saved column that the report no longer has is passed over.
+            string uklad = katalog + "/KatalogElektronika/RaportStanZero_Normal.xml";
+            File.WriteAllText(uklad, File.ReadAllText(uklad).Replace(">Kategoria<", ">Cena<"));
             raport = Raport();
             Assert.Equal(300, ((DataGridView)raport.Controls["dataGridView1"]).Columns["Element"].Width);
         }
