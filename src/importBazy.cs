@@ -18,11 +18,11 @@ namespace KatalogElektronika
         private OpenFileDialog openFileDialog2;
         private TextBox wybranyPlik;
         private Label label1;
-        private Button button1;
+        private Button wybierz;
 
         Konfiguracja konf = new Konfiguracja();
         string typ = null;
-        private Button button2;
+        private Button importuj;
         string coImportuj = null;
 
         #region Konstruktor
@@ -52,7 +52,7 @@ namespace KatalogElektronika
         /// <summary>
         /// Metoda odpowiedzialna za zaznaczenie checbox'a nr3
         /// </summary>
-        private void checkBox3_CheckedChanged(object sender, EventArgs e)
+        private void dodajObca_CheckedChanged(object sender, EventArgs e)
         {
             // The four mode boxes act as one choice: checking one unchecks the rest. Unchecking a
             // box clears typ, and the box checked in its place sets typ after that.
@@ -65,7 +65,7 @@ namespace KatalogElektronika
                 this.wyczysc.Checked = false;
                 this.dodaj.Checked = false;
                 this.aktualizuj.Checked = false;
-                this.button1.Enabled = true;
+                this.wybierz.Enabled = true;
                 typ = "dodajObca";
             }
             else typ = null;
@@ -86,7 +86,7 @@ namespace KatalogElektronika
                 this.aktualizuj.Checked = false;
                 // The file button becomes usable only after a mode is chosen. Unchecking every
                 // mode leaves typ null, and the import then writes nothing.
-                this.button1.Enabled = true;
+                this.wybierz.Enabled = true;
                 typ = "wyczysc";
             }
             else typ = null;
@@ -105,7 +105,7 @@ namespace KatalogElektronika
                 this.wyczysc.Checked = false;
                 this.dodajObca.Checked = false;
                 this.aktualizuj.Checked = false;
-                this.button1.Enabled = true;
+                this.wybierz.Enabled = true;
                 typ = "dodaj";
             }
             else typ = null;
@@ -124,7 +124,7 @@ namespace KatalogElektronika
                 this.wyczysc.Checked = false;
                 this.dodajObca.Checked = false;
                 this.dodaj.Checked = false;
-                this.button1.Enabled = true;
+                this.wybierz.Enabled = true;
                 typ = "aktualizuj";
             }
             else typ = null;
@@ -139,7 +139,7 @@ namespace KatalogElektronika
         /// <summary>
         /// Metoda odpowiedzialna za zanaczenie pliku do zaimportowania
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void wybierz_Click(object sender, EventArgs e)
         {
             konf.wczytajKonfiguracje();
             openFileDialog2.InitialDirectory = konf.katalogDOMOWY + "\\KatalogElektronika\\EksportBaz\\";
@@ -163,12 +163,12 @@ namespace KatalogElektronika
                 this.wybranyPlik.Text = openFileDialog2.SafeFileName;
                 this.wybranyPlik.Enabled = true;
                 this.wybranyPlik.ReadOnly = true;
-                this.button2.Enabled = true;
+                this.importuj.Enabled = true;
             }
             else
             {
                 this.wybranyPlik.Text = null;
-                this.button2.Enabled = false;
+                this.importuj.Enabled = false;
             }
 
 
@@ -177,7 +177,7 @@ namespace KatalogElektronika
         /// <summary>
         /// Metoda odpowiedzialna za uruchomienie importu bazy danych.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void importuj_Click(object sender, EventArgs e)
         {         
             if (MessageBox.Show("Czy na pewno chesz dokonać importu bazy?", "KE - Importuj bazę danych", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
@@ -236,8 +236,8 @@ namespace KatalogElektronika
             this.openFileDialog2 = new System.Windows.Forms.OpenFileDialog();
             this.wybranyPlik = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.wybierz = new System.Windows.Forms.Button();
+            this.importuj = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // wyczysc
@@ -272,7 +272,7 @@ namespace KatalogElektronika
             this.dodajObca.TabIndex = 6;
             this.dodajObca.Text = "Dodaj jako bazę obcą";
             this.dodajObca.UseVisualStyleBackColor = true;
-            this.dodajObca.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+            this.dodajObca.CheckedChanged += new System.EventHandler(this.dodajObca_CheckedChanged);
             // 
             // aktualizuj
             // 
@@ -316,35 +316,35 @@ namespace KatalogElektronika
             this.label1.TabIndex = 10;
             this.label1.Text = "Wybierz plik do importu";
             // 
-            // button1
+            // wybierz
             // 
-            this.button1.Enabled = false;
-            this.button1.Location = new System.Drawing.Point(453, 178);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 11;
-            this.button1.Text = "Wybierz";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.wybierz.Enabled = false;
+            this.wybierz.Location = new System.Drawing.Point(453, 178);
+            this.wybierz.Name = "wybierz";
+            this.wybierz.Size = new System.Drawing.Size(75, 23);
+            this.wybierz.TabIndex = 11;
+            this.wybierz.Text = "Wybierz";
+            this.wybierz.UseVisualStyleBackColor = true;
+            this.wybierz.Click += new System.EventHandler(this.wybierz_Click);
             // 
-            // button2
+            // importuj
             // 
-            this.button2.Enabled = false;
-            this.button2.Location = new System.Drawing.Point(213, 262);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(113, 23);
-            this.button2.TabIndex = 12;
-            this.button2.Text = "Importuj bazę";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.importuj.Enabled = false;
+            this.importuj.Location = new System.Drawing.Point(213, 262);
+            this.importuj.Name = "importuj";
+            this.importuj.Size = new System.Drawing.Size(113, 23);
+            this.importuj.TabIndex = 12;
+            this.importuj.Text = "Importuj bazę";
+            this.importuj.UseVisualStyleBackColor = true;
+            this.importuj.Click += new System.EventHandler(this.importuj_Click);
             // 
             // importBazy
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(540, 348);
-            this.Controls.Add(this.button2);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.importuj);
+            this.Controls.Add(this.wybierz);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.wybranyPlik);
             this.Controls.Add(this.nazwaObca);

@@ -54,20 +54,20 @@ namespace KatalogElektronika.Tests
                 Kontrolka<Button>(f, katalogDialogu == "EksportBaz" ? "Open" : "Cancel").PerformClick();
             };
             Odpowiedz("Open", wybierz);
-            ((Button)okno.Controls["button1"]).PerformClick();
+            ((Button)okno.Controls["wybierz"]).PerformClick();
             Assert.Equal("EksportBaz", katalogDialogu);
             Assert.Equal(Path.GetFileName(plik), okno.Controls["wybranyPlik"].Text);
 
             // Cancelling a second choice drops the first one.
             Odpowiedz("Cancel", f => Kontrolka<Button>(f, "Cancel").PerformClick());
-            ((Button)okno.Controls["button1"]).PerformClick();
+            ((Button)okno.Controls["wybierz"]).PerformClick();
             Assert.Equal("", okno.Controls["wybranyPlik"].Text);
-            Assert.False(okno.Controls["button2"].Enabled);
+            Assert.False(okno.Controls["importuj"].Enabled);
             Odpowiedz("Open", wybierz);
-            ((Button)okno.Controls["button1"]).PerformClick();
+            ((Button)okno.Controls["wybierz"]).PerformClick();
 
             Odpowiedz("Yes");
-            ((Button)okno.Controls["button2"]).PerformClick();
+            ((Button)okno.Controls["importuj"]).PerformClick();
             Assert.Equal(2, Wartosc("SELECT count(*) FROM projekt"));
             Assert.True(okno.IsDisposed);
 
@@ -77,9 +77,9 @@ namespace KatalogElektronika.Tests
             ((CheckBox)okno.Controls["wyczysc"]).Checked = true;
             ((CheckBox)okno.Controls["wyczysc"]).Checked = false;
             Odpowiedz("Open", wybierz);
-            ((Button)okno.Controls["button1"]).PerformClick();
+            ((Button)okno.Controls["wybierz"]).PerformClick();
             Odpowiedz("Yes");
-            ((Button)okno.Controls["button2"]).PerformClick();
+            ((Button)okno.Controls["importuj"]).PerformClick();
             Assert.Equal(2, Wartosc("SELECT count(*) FROM projekt"));
 
             Assert.False(new importBazy("ElementyProjektow").Controls["dodaj"].Enabled);
