@@ -23,8 +23,8 @@ namespace KatalogElektronika
         Label komunikat;
         private PrintDocument printDocument1;
         private MenuStrip menuStrip1;
+        private ToolStripMenuItem opcjeToolStripMenuItem;
         private ToolStripMenuItem drukujToolStripMenuItem;
-        private ToolStripMenuItem drukujToolStripMenuItem1;
         private PrintDialog printDialog1;
         private System.ComponentModel.IContainer components = null;
 
@@ -55,7 +55,7 @@ namespace KatalogElektronika
         /// tabeli w bazie danych.
         /// </summary>
         
-        private void raportZestawienie_Load(object sender, EventArgs e)
+        private void raportStanZerowy_Load(object sender, EventArgs e)
         {
             List<RaportZero> lRaportZero = new List<RaportZero>();
             
@@ -68,14 +68,12 @@ namespace KatalogElektronika
             SqlCeDataReader dr = oCom.ExecuteReader();
             // A second reader on the same command is used only to count the matching rows, so that
             // dr still starts at the first row for the loop below.
-            SqlCeDataReader czy = oCom.ExecuteReader();
+            SqlCeDataReader drRekordy = oCom.ExecuteReader();
 
             int rekordy = 0;
 
-            while (czy.Read())
+            while (drRekordy.Read())
                 rekordy++;
-
-            int x = 0;
 
 
 
@@ -84,7 +82,7 @@ namespace KatalogElektronika
             if (rekordy > 0)
             {
                 komunikat.Visible = false;
-                this.drukujToolStripMenuItem1.Enabled = true;
+                this.drukujToolStripMenuItem.Enabled = true;
                 while (dr.Read())
                 {
                     // A row whose quantity does not convert to int is reported and skipped, and
@@ -102,7 +100,6 @@ namespace KatalogElektronika
                             dr["typ_nazwa"].ToString(),
                             dr["wartosc"].ToString(),
                             Convert.ToInt32(dr["ilosc"].ToString())));
-                        x++;
                     }
                     catch (Exception ex)
                     {
@@ -161,7 +158,7 @@ namespace KatalogElektronika
                 konf.wczytajWygladDataGrid(dataGridView1, "RaportStanZero", this.WindowState.ToString(), false, null);
             }
             else
-                this.drukujToolStripMenuItem1.Enabled = false;
+                this.drukujToolStripMenuItem.Enabled = false;
             bazaDanych.Close();
         }
 
@@ -199,7 +196,7 @@ namespace KatalogElektronika
                 konf.wczytajWygladDataGrid(dataGridView1, "RaportStanZero", this.WindowState.ToString(), false, null);
             }
         }
-        private void drukujToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void drukujToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // This item is reachable only when Load found rows, since Load disables it otherwise.
             PrintDGV.Print_DataGridView(this.dataGridView1);
@@ -232,8 +229,8 @@ namespace KatalogElektronika
             this.komunikat = new System.Windows.Forms.Label();
             this.printDocument1 = new System.Drawing.Printing.PrintDocument();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.opcjeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.drukujToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.drukujToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.printDialog1 = new System.Windows.Forms.PrintDialog();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
             this.menuStrip1.SuspendLayout();
@@ -284,27 +281,27 @@ namespace KatalogElektronika
             // menuStrip1
             // 
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.drukujToolStripMenuItem});
+            this.opcjeToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(999, 24);
             this.menuStrip1.TabIndex = 2;
             this.menuStrip1.Text = "menuStrip1";
             // 
+            // opcjeToolStripMenuItem
+            // 
+            this.opcjeToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.drukujToolStripMenuItem});
+            this.opcjeToolStripMenuItem.Name = "opcjeToolStripMenuItem";
+            this.opcjeToolStripMenuItem.Size = new System.Drawing.Size(47, 20);
+            this.opcjeToolStripMenuItem.Text = "Opcje";
+            // 
             // drukujToolStripMenuItem
             // 
-            this.drukujToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.drukujToolStripMenuItem1});
             this.drukujToolStripMenuItem.Name = "drukujToolStripMenuItem";
-            this.drukujToolStripMenuItem.Size = new System.Drawing.Size(47, 20);
-            this.drukujToolStripMenuItem.Text = "Opcje";
-            // 
-            // drukujToolStripMenuItem1
-            // 
-            this.drukujToolStripMenuItem1.Name = "drukujToolStripMenuItem1";
-            this.drukujToolStripMenuItem1.Size = new System.Drawing.Size(116, 22);
-            this.drukujToolStripMenuItem1.Text = "Drukuj";
-            this.drukujToolStripMenuItem1.Click += new System.EventHandler(this.drukujToolStripMenuItem1_Click);
+            this.drukujToolStripMenuItem.Size = new System.Drawing.Size(116, 22);
+            this.drukujToolStripMenuItem.Text = "Drukuj";
+            this.drukujToolStripMenuItem.Click += new System.EventHandler(this.drukujToolStripMenuItem_Click);
             // 
             // printDialog1
             // 
@@ -325,7 +322,7 @@ namespace KatalogElektronika
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "KE - Raport - stan zerowy";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.raportStanZerowy_FormClosing);
-            this.Load += new System.EventHandler(this.raportZestawienie_Load);
+            this.Load += new System.EventHandler(this.raportStanZerowy_Load);
             this.SizeChanged += new System.EventHandler(this.raportStanZerowy_SizeChanged);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
             this.menuStrip1.ResumeLayout(false);
