@@ -10,7 +10,7 @@ namespace KatalogElektronika
         Label[] etykieta = new Label[8];
         Button[,] btn = new Button[8, 5];
         Button[,] btnS = new Button[8, 5];
-        int rozmiar2 = 8;
+        int iloscWierszy = 8;
 
         public generatorZnakow()
         {
@@ -31,8 +31,8 @@ namespace KatalogElektronika
         private void Generuj(int rozmiar)
         {
             // The row count is kept so button_Click knows how many values to output.
-            rozmiar2 = rozmiar;
-         int x = 100, xx = 30, y = 50, yy = 30, xxx = 10, yyy = 20, xxxx = 45, yyyy = 30;
+            iloscWierszy = rozmiar;
+         int siatkaX = 100, siatkaY = 30, wierszY, podgladX = 45, podgladY = 30, kropkaY;
             if (rozmiar == 8)
             {
                 tablica.Text = "0, 0, 0, 0, 0, 0, 0, 0";
@@ -51,36 +51,36 @@ namespace KatalogElektronika
                 etykieta[i].Text = "00000";
                 // Each row sits 21 px below the previous one, with 20 px buttons leaving a 1 px
                 // gap. Row 0 is at y = 32 and row 7 at y = 179.
-                yy = xx + (i * 21) + 2;
-                yyy = yyyy + (i * 4);
-                int yyy2 = yy+i;
+                wierszY = siatkaY + (i * 21) + 2;
+                kropkaY = podgladY + (i * 4);
+                int etykietaY = wierszY+i;
                 for (int j = 0; j < 5; j++)
                 {
                     btn[i, j] = new Button();
                     btnS[i, j] = new Button();
-                    int x2 = x + (j * 21) +2;
+                    int przyciskX = siatkaX + (j * 21) +2;
                     btn[i, j].Width = 20;
                     btn[i, j].Height = 20;
                     btn[i, j].Tag = "0";
                     btn[i, j].FlatStyle = FlatStyle.Flat;
                     btn[i, j].ForeColor = Color.GreenYellow;
-                    btn[i, j].Location = new Point(x2, yy);
+                    btn[i, j].Location = new Point(przyciskX, wierszY);
                     btn[i, j].BackColor = Color.GreenYellow;
                     btn[i, j].Name = "btn_" + j + "_"+ i;
                     btn[i, j].Click += new EventHandler(button_Click);
                     if (j == 4)
                     {
-                        etykieta[i].Location = new Point(x2+30, yyy2);
+                        etykieta[i].Location = new Point(przyciskX+30, etykietaY);
                         this.Controls.Add(etykieta[i]);
                     }
 
 
                     // The preview draws 3 px dots at a 4 px pitch starting at x = 45, so it is a
                     // scaled copy of the grid.
-                    int xx2 = xxxx + (j * 4);
+                    int kropkaX = podgladX + (j * 4);
                     btnS[i, j].Width = 3;
                     btnS[i, j].Height = 3;
-                    btnS[i, j].Location = new Point(xx2, yyy);
+                    btnS[i, j].Location = new Point(kropkaX, kropkaY);
                     btnS[i, j].FlatStyle = FlatStyle.Flat;
                     btnS[i, j].ForeColor = Color.GreenYellow;
                     btnS[i, j].BackColor = Color.GreenYellow;
@@ -149,9 +149,7 @@ namespace KatalogElektronika
         private bool stanButtona(Button b)
         {
             bool wynik = false;
-            string xy = b.Name;
-            string[] num;
-            num = xy.Split('_');
+            string[] num = b.Name.Split('_');
           
             if (b.Tag.ToString() == "1")
             {
@@ -209,10 +207,10 @@ namespace KatalogElektronika
             tablica.Text = ToDecimal(etykieta[0].Text).ToString() + ", " + ToDecimal(etykieta[1].Text).ToString() + ", " + ToDecimal(etykieta[2].Text).ToString() + ", " + ToDecimal(etykieta[3].Text).ToString() + ", " + ToDecimal(etykieta[4].Text).ToString() + ", " + ToDecimal(etykieta[5].Text).ToString() + ", " + ToDecimal(etykieta[6].Text).ToString();
             // The eighth row is added only in 5x8 mode, so the list holds as many entries as the
             // grid has rows.
-            if(rozmiar2==8) tablica.Text= tablica.Text+", " + ToDecimal(etykieta[7].Text).ToString();
+            if(iloscWierszy==8) tablica.Text= tablica.Text+", " + ToDecimal(etykieta[7].Text).ToString();
 
-            tablica2.Text ="0x"+ ToHex(etykieta[0].Text).ToString()+ ", 0x" + ToHex(etykieta[1].Text).ToString()+ ", 0x" + ToHex(etykieta[2].Text).ToString()+ ", 0x" + ToHex(etykieta[3].Text).ToString()+ ", 0x" + ToHex(etykieta[4].Text).ToString()+ ", 0x" + ToHex(etykieta[5].Text).ToString()+ ", 0x" + ToHex(etykieta[6].Text).ToString();
-            if (rozmiar2 == 8) tablica2.Text = tablica2.Text + ", 0x" + ToHex(etykieta[7].Text).ToString();
+            tablica2.Text ="0x"+ ToHex(etykieta[0].Text)+ ", 0x" + ToHex(etykieta[1].Text)+ ", 0x" + ToHex(etykieta[2].Text)+ ", 0x" + ToHex(etykieta[3].Text)+ ", 0x" + ToHex(etykieta[4].Text)+ ", 0x" + ToHex(etykieta[5].Text)+ ", 0x" + ToHex(etykieta[6].Text);
+            if (iloscWierszy == 8) tablica2.Text = tablica2.Text + ", 0x" + ToHex(etykieta[7].Text);
 
 
         }
