@@ -1180,7 +1180,7 @@ namespace KatalogElektronika
             try
             {
                 wczytajKonfiguracje();
-                string czasZmiana = null;
+                string nazwaKolumny = null;
                 int dgIndex = 0;
                 int szerokosc = 0;
                 int szerokoscMin = 40;
@@ -1216,16 +1216,16 @@ namespace KatalogElektronika
                     {
                         for (int i = 0; i < elementy; i++)
                         {
-                            czasZmiana = doc.GetElementsByTagName("Nazwa").Item(i).InnerText;
+                            nazwaKolumny = doc.GetElementsByTagName("Nazwa").Item(i).InnerText;
                             dgIndex = Convert.ToInt32(doc.GetElementsByTagName("Index").Item(i).InnerText);
                             szerokosc = Convert.ToInt32(doc.GetElementsByTagName("Szerokosc").Item(i).InnerText);
                             // Columns are looked up by saved name. A saved name that no longer
                             // exists in the grid is skipped.
-                            if (!dg.Columns.Contains(czasZmiana)) continue;
-                            dg.Columns[czasZmiana].DisplayIndex = dgIndex;
-                            dg.Columns[czasZmiana].Width = szerokosc;
+                            if (!dg.Columns.Contains(nazwaKolumny)) continue;
+                            dg.Columns[nazwaKolumny].DisplayIndex = dgIndex;
+                            dg.Columns[nazwaKolumny].Width = szerokosc;
                             // Restored columns are never narrower than 40 pixels.
-                            dg.Columns[czasZmiana].MinimumWidth = szerokoscMin;
+                            dg.Columns[nazwaKolumny].MinimumWidth = szerokoscMin;
                         }
                     }
 
@@ -1493,15 +1493,15 @@ namespace KatalogElektronika
 
 
                 int liczbaWynikow = 0;
-                int whaId = 0;
+                int idElementuProjektu = 0;
                 Double cena = 0;
-                Double cenaInitial = 0;
+                Double cenaJednostkowa = 0;
                 int ilosc1 = 0;
 
-                // If the part does not exist, cenaInitial stays 0 and the line is priced at zero.
+                // If the part does not exist, cenaJednostkowa stays 0 and the line is priced at zero.
                 while (dr2.Read())
                 {
-                    cenaInitial = Convert.ToDouble(dr2["cena"].ToString());
+                    cenaJednostkowa = Convert.ToDouble(dr2["cena"].ToString());
                 }
 
                 while (dr3.Read())
@@ -1517,27 +1517,27 @@ namespace KatalogElektronika
                     SqlCeDataReader dr4 = cmd.ExecuteReader();
                     while (dr4.Read())
                     {
-                        whaId = Convert.ToInt32(dr4[0].ToString());
+                        idElementuProjektu = Convert.ToInt32(dr4[0].ToString());
                         ilosc1 = Convert.ToInt32(dr4[1].ToString());
                         // Line total is the new quantity times the current catalogue price. For
                         // example, 3 units already in the project plus 2 added at 1.50 each gives
                         // cena = (2 + 3) * 1.50 = 7.50.
-                        double wartoscEl = (ilosc + ilosc1) * cenaInitial;
+                        double wartoscEl = (ilosc + ilosc1) * cenaJednostkowa;
                         // Adding units marks the line as not settled again, so
                         // czyProjektRozliczony returns false for this project until it is settled.
                         // The unit price is replaced with the current catalogue price.
                         string aktualizujSQL = @"UPDATE projekt_element SET rozliczono = 'false', ilosc = ilosc + @ilosc, cena = @cena2, cena_jednostkowa = @cena WHERE id = @id";
                         SqlCeCommand cmd1 = new SqlCeCommand(aktualizujSQL, conn);
-                        cmd1.Parameters.Add(new SqlCeParameter("@id", whaId));
+                        cmd1.Parameters.Add(new SqlCeParameter("@id", idElementuProjektu));
                         cmd1.Parameters.Add(new SqlCeParameter("@ilosc", ilosc));
                         cmd1.Parameters.Add(new SqlCeParameter("@cena2", wartoscEl));
-                        cmd1.Parameters.Add(new SqlCeParameter("@cena", cenaInitial));
+                        cmd1.Parameters.Add(new SqlCeParameter("@cena", cenaJednostkowa));
                         cmd1.ExecuteNonQuery();
 
                         // The project value grows only by the units added now, not by the whole
                         // line. With the same numbers, a project worth 20.00 becomes 20.00 + 1.50
                         // * 2 = 23.00.
-                        cena = cenaProjekt + cenaInitial * ilosc;
+                        cena = cenaProjekt + cenaJednostkowa * ilosc;
                         string wartoscProjektSQL = @"UPDATE projekt SET wartosc =  @cenap WHERE id = @idp";
                         SqlCeCommand cmdp = new SqlCeCommand(wartoscProjektSQL, conn);
                         cmdp.Parameters.Add(new SqlCeParameter("@idp", idp));
@@ -1549,8 +1549,8 @@ namespace KatalogElektronika
                 else
                 {
                     // A new line always starts as not settled, with zero units settled.
-                    string selectIloscZadanaSQL = @"INSERT INTO projekt_element (ide,nazwa,wartosc,kategoria,typ,ilosc,obudowa,idp, cena, cena_jednostkowa, rozliczono, ile_rozliczono )VALUES (@ide, @nazwa, @wartosc, @kategoria, @typ, @ilosc, @obudowa, @idp, @cena2, @cena, 'False', 0 )";
-                    SqlCeCommand cmdILOSC = new SqlCeCommand(selectIloscZadanaSQL, conn);
+                    string dodajSQL = @"INSERT INTO projekt_element (ide,nazwa,wartosc,kategoria,typ,ilosc,obudowa,idp, cena, cena_jednostkowa, rozliczono, ile_rozliczono )VALUES (@ide, @nazwa, @wartosc, @kategoria, @typ, @ilosc, @obudowa, @idp, @cena2, @cena, 'False', 0 )";
+                    SqlCeCommand cmdILOSC = new SqlCeCommand(dodajSQL, conn);
 
 
                     while (dr.Read())
