@@ -207,7 +207,7 @@ namespace KatalogElektronika
             if (ApplicationDeployment.IsNetworkDeployed)
             {
                 ApplicationDeployment AD = ApplicationDeployment.CurrentDeployment;
-                UpdateCheckInfo info = AD.CheckForDetailedUpdate();
+                AD.CheckForDetailedUpdate();
                 // Update installs the new version, but it takes effect only after a restart.
                 AD.Update();
             }
@@ -249,7 +249,7 @@ namespace KatalogElektronika
             else
             {
                 // Outside ClickOnce the assembly product version is reported.
-                wersjaProgramu = "Aktualna wersja programu: " + Application.ProductVersion.ToString() + " ";
+                wersjaProgramu = "Aktualna wersja programu: " + Application.ProductVersion + " ";
                 czyJest = false;
             }
             return czyJest;
@@ -450,8 +450,7 @@ namespace KatalogElektronika
                             {
                                 conn = polaczBaza();
                                 string aktualizujSQL = @"UPDATE projekt SET nazwa=@nazwa, opis=@opis, aktywny=@aktywny, braki=@braki, zakonczony=@zakonczony,wartosc=@wartosc WHERE id=@idBazy";
-                                SqlCeCommand cmd = null;
-                                cmd = new SqlCeCommand(aktualizujSQL, conn);
+                                SqlCeCommand cmd = new SqlCeCommand(aktualizujSQL, conn);
                                 cmd.Parameters.Add(new SqlCeParameter("@nazwa", nazwa));
                                 cmd.Parameters.Add(new SqlCeParameter("@opis", komentarz));
                                 cmd.Parameters.Add(new SqlCeParameter("@aktywny", false));
@@ -555,8 +554,7 @@ namespace KatalogElektronika
                                 // The update also rewrites ide and idp, so a line can move to
                                 // another part or project id.
                                 string aktualizujSQL = @"UPDATE projekt_element SET ide=@ide,nazwa=@nazwa,wartosc=@wartosc,kategoria=@kategoria,typ=@typ,ilosc=@ilosc,obudowa=@obudowa,idp=@idp,cena=@cena,cena_jednostkowa=@cena_jednostkowa,rozliczono=@rozliczono,ile_rozliczono=@ile_rozliczono WHERE id=@idBazy";
-                                SqlCeCommand cmd = null;
-                                cmd = new SqlCeCommand(aktualizujSQL, conn);
+                                SqlCeCommand cmd = new SqlCeCommand(aktualizujSQL, conn);
                                 cmd.Parameters.Add(new SqlCeParameter("@ide", id_elementu));
                                 cmd.Parameters.Add(new SqlCeParameter("@nazwa", nazwa));
                                 cmd.Parameters.Add(new SqlCeParameter("@wartosc", wartosc));
@@ -671,7 +669,6 @@ namespace KatalogElektronika
 
             SqlCeCommand cmd = new SqlCeCommand("SELECT id,nazwa,kategoria_nazwa,typ_nazwa,wartosc, jednostka, ilosc,obudowa,cena, lokalizacja_nazwa, dokumentacja_link,rezerwacja, komentarz FROM elementy",
                                                    conn);
-            string dzisiaj = DateTime.Today.ToShortDateString();
 
             // Config is reloaded so katalogDOMOWY reflects the saved file. If katalogDOMOWY is
             // null, nothing is exported and only a message is shown.
@@ -763,7 +760,6 @@ namespace KatalogElektronika
 
             SqlCeCommand cmd = new SqlCeCommand("SELECT id,nazwa,opis,aktywny,braki,zakonczony,wartosc FROM projekt",
                                                    conn);
-            string dzisiaj = DateTime.Today.ToShortDateString();
 
             wczytajKonfiguracje();
 
@@ -837,7 +833,6 @@ namespace KatalogElektronika
             SqlCeConnection conn = polaczBaza();
             SqlCeCommand cmd = new SqlCeCommand("SELECT id,ide,nazwa,wartosc,kategoria,typ,ilosc,obudowa,idp,cena,cena_jednostkowa,rozliczono,ile_rozliczono FROM projekt_element",
                                                    conn);
-            string dzisiaj = DateTime.Today.ToShortDateString();
             wczytajKonfiguracje();
             if (katalogDOMOWY != null)
             {
@@ -1117,7 +1112,7 @@ namespace KatalogElektronika
                     {
                         katalogDomowy = doc.GetElementsByTagName("KatalogDomowy").Item(i).InnerText;
                         // The value "brak" stands for the user's Documents folder.
-                        if (katalogDomowy == "brak") katalogDomowy = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal).ToString();
+                        if (katalogDomowy == "brak") katalogDomowy = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                     }
                     int el4 = doc.GetElementsByTagName("PAMIETAJSTAN").Count;
                     if (el4 > 0)
@@ -1154,7 +1149,7 @@ namespace KatalogElektronika
                     cenaGrid = "false";
                     pamietajOkno = "true";
                     StanMin = "false";
-                    katalogDomowy = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal).ToString();
+                    katalogDomowy = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                     zamiennikGrid = "false";
                     wstatusGrid = "false";
                     komentarzGrid = "false";
@@ -1306,7 +1301,7 @@ namespace KatalogElektronika
                     // when loaded.
                     if (dg.Columns[i].Visible)
                     {
-                        nazwaK = dg.Columns[i].Name.ToString();
+                        nazwaK = dg.Columns[i].Name;
                         dgIndex = dg.Columns[i].DisplayIndex;
                         szerGrid = dg.Columns[i].Width;
                         widzialnoscGrid = dg.Columns[i].Visible.ToString();
@@ -1380,11 +1375,9 @@ namespace KatalogElektronika
         /// <returns>Numer pliku</returns>
         public string unikalnyNUmer()
         {
-            string czas = "";
             // The parts are not zero padded. For example, day 5 at 1:23 starts "5123", and so does
             // day 51 at 2:3.
-            czas = DateTime.Now.DayOfYear.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
-            return czas;
+            return DateTime.Now.DayOfYear.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
         }
 
         /// <summary>
@@ -1393,9 +1386,7 @@ namespace KatalogElektronika
         /// <returns>Numer dnia pliku</returns>
         public string aktualnaData()
         {
-            string czas = "";
-            czas = DateTime.Now.DayOfYear.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
-            return czas;
+            return DateTime.Now.DayOfYear.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
         }
 
         /// <summary>
@@ -1404,11 +1395,9 @@ namespace KatalogElektronika
         /// <returns>Aktualna data 27_02_2014_14_01_23</returns>
         public string aktualnaDataPelna()
         {
-            string czas = null;
             // The date part is always dd.MM.yyyy, whatever the culture's short date format. Hour,
             // minute and second are not padded, so 14:01:23 gives "14_1_23".
-            czas = System.DateTime.Today.ToString("dd.MM.yyyy") + "_" + DateTime.Now.Hour.ToString() + "_" + DateTime.Now.Minute.ToString() + "_" + DateTime.Now.Second.ToString();
-            return czas;
+            return System.DateTime.Today.ToString("dd.MM.yyyy") + "_" + DateTime.Now.Hour.ToString() + "_" + DateTime.Now.Minute.ToString() + "_" + DateTime.Now.Second.ToString();
         }
 
         /// <summary>
@@ -1417,10 +1406,8 @@ namespace KatalogElektronika
         /// <returns></returns>
         public string aktualnaGodzina()
         {
-            string czas = "";
             // Example: day 58 at 14 o'clock gives "5814".
-            czas =  DateTime.Now.DayOfYear.ToString() + DateTime.Now.Hour.ToString();
-            return czas;
+            return DateTime.Now.DayOfYear.ToString() + DateTime.Now.Hour.ToString();
         }
 
         /// <summary>
@@ -1429,9 +1416,7 @@ namespace KatalogElektronika
         /// <returns>Godzina ss:mm z bieżącym dniem roku</returns>
         public string aktualnyCzas()
         {
-            string czas = "";
-            czas = DateTime.Now.DayOfYear.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
-            return czas;
+            return DateTime.Now.DayOfYear.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
         }
 
         /// <summary>
@@ -1440,9 +1425,7 @@ namespace KatalogElektronika
         /// <returns>Aktualny dzień roku</returns>
         public string aktualnyDzien()
         {
-            string czas = "";
-            czas = DateTime.Now.DayOfYear.ToString();
-            return czas;
+            return DateTime.Now.DayOfYear.ToString();
         }
 
         /// <summary>
@@ -1708,7 +1691,7 @@ namespace KatalogElektronika
                 {
                     // Numbering is 1-based and fills the named cell, or the row header when
                     // rowHeader is true.
-                    if (!rowHeader) dataGridView.Rows[i].Cells[CellName].Value = string.Format(((i + 1).ToString()), "0"); else dataGridView.Rows[i].HeaderCell.Value = string.Format(((i + 1).ToString()), "0");
+                    if (!rowHeader) dataGridView.Rows[i].Cells[CellName].Value = (i + 1).ToString(); else dataGridView.Rows[i].HeaderCell.Value = (i + 1).ToString();
                 }
             }
 
@@ -1720,15 +1703,15 @@ namespace KatalogElektronika
         // Zmienne plikowe
 
         //ścieżki plików
-        public string sciezkaAplikacji = Application.StartupPath.ToString();
+        public string sciezkaAplikacji = Application.StartupPath;
         /// <summary>
         /// These paths start at the program folder. sciezkaAplikacji is later replaced by the
         /// export and layout methods.
         /// </summary>
-        public string sciezkaBazy = Application.StartupPath.ToString();
+        public string sciezkaBazy = Application.StartupPath;
         /// <summary>
         /// The config file sits next to the executable, not in katalogDomowy.
         /// </summary>
-        public string ConfigFile = Application.StartupPath.ToString() + "\\KEconfig.xml";
+        public string ConfigFile = Application.StartupPath + "\\KEconfig.xml";
     }
 }
