@@ -33,7 +33,7 @@ namespace KatalogElektronika
                 // Points, not the default hundredths of an inch: Mono's printing places text in points.
                 e.Graphics.PageUnit = GraphicsUnit.Point;
                 RectangleF m = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
-                float skala = (float)m.Width / kolumny.Sum(k => k.Width);
+                float skala = m.Width / kolumny.Sum(k => k.Width);
                 float wysokosc = dg.Font.GetHeight(e.Graphics) + 6;
                 float y = m.Top;
 
